@@ -1,0 +1,8 @@
+namespace Social
+{
+    public class DataInviteUserVK
+    {
+        public string Mid { get; set; }
+        public string Hash { get; set; }
+    }
+}

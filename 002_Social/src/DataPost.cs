@@ -1,0 +1,8 @@
+namespace Social
+{
+    public class DataPost
+    {
+        public string Id { get; set; }
+        public string Hash { get; set; }
+    }
+}

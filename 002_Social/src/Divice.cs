@@ -1,0 +1,9 @@
+namespace Social
+{
+    public enum Divice
+    {
+        None,
+        PC,
+        Mobile
+    }
+}

@@ -1,0 +1,178 @@
+using System.Collections.Generic;
+
+namespace Social
+{
+    public static class ExtensionString
+    {
+        /// <summary>Благодоря parentString разбора html, и crackerString возможно найти подстроку</summary>
+        /// <param name="key">Начало подстроки</param>
+        /// <param name="lastchar">Окончание подстроки</param>
+        public static string FindValue(this string tx, string key, string lastchar)
+        {
+            try
+            {
+                int begin = tx.IndexOf(key) + key.Length;
+                int end = tx.IndexOf(lastchar, begin);
+                string tk = tx.Substring(begin, end - begin);
+
+                return tk;
+            }
+            catch
+            {
+                throw new SocialException("Формат данных страницы отличается от ожидаемого.", 0);
+            }
+        }
+        /// <param name="key">Начало подстроки</param>
+        /// <param name="lastchar">Окончание подстроки</param>
+        public static string FindValue(this string tx, string key, params string[] lastchar)
+        {
+            try
+            {
+                int begin = 0;
+                int end = -1;
+                begin = tx.IndexOf(key) + key.Length;
+                //Ищем минимальное значение окончания подстроки больше начала подстроки   
+                foreach (string x in lastchar)
+                {
+                    int t = tx.IndexOf(x, begin);
+                    if ((t < end && t != -1) || end == -1) end = t;
+                }
+                string tk = tx.Substring(begin, end - begin);
+
+                return tk;
+            }
+            catch
+            {
+                throw new SocialException("Формат данных страницы отличается от ожидаемого.", 0);
+            }
+        }
+
+        /// <summary>Благодоря parentString разбора html, и crackerString возможно найти подстроку</summary>
+        /// <param name="key">Начало подстроки</param>
+        /// <param name="lastchar">Окончание подстроки</param>
+        public static string FindValueLast(this string tx, string key, params string[] lastchar)
+        {
+            try
+            {
+                int begin = 0;
+                int end = -1;
+                begin = tx.LastIndexOf(key) + key.Length;
+                //Ищем минимальное значение окончания подстроки больше начала подстроки   
+                foreach (string x in lastchar)
+                {
+                    int t = tx.IndexOf(x, begin);
+                    if ((t < end && t != -1) || end == -1) end = t;
+                }
+                string tk = tx.Substring(begin, end - begin);
+
+                return tk;
+            }
+            catch
+            {
+                throw new SocialException("Формат данных страницы отличается от ожидаемого.", 0);
+            }
+        }
+        /// <summary>Благодоря parentString разбора html, и crackerString возможно найти подстроку(с конца)</summary>
+        /// <param name="key">Начало подстроки</param>
+        /// <param name="lastchar">Окончание подстроки</param>
+        public static string FindValueRevers(this string tx, string key, string lastChar)
+        {
+            try
+            {
+                int begin = tx.IndexOf(key);
+                int end = tx.LastIndexOf(lastChar, begin - 1);
+                string tk = tx.Substring(end + 1, begin - (end + 1));
+
+                return tk;
+            }
+            catch
+            {
+                throw new SocialException("Формат данных страницы отличается от ожидаемого.", 0);
+            }
+        }
+
+        /// <summary>Благодоря parentString разбора html, и crackerString возможно найти подстроку(Удаляет найденный остаток)</summary>
+        /// <param name="residue">Остаток строки после удаления найденного</param>
+        /// <param name="key">Начало подстроки</param>
+        /// <param name="lastchar">Окончание подстроки</param>
+        public static string FindInDelete(this string tx, ref string residue, string key, string lastChar)
+        {
+            try
+            {
+                int begin = tx.IndexOf(key);
+                int beginV = begin + key.Length;
+                int end = tx.IndexOf(lastChar, beginV);
+                string tk = tx.Substring(beginV, end - beginV);
+                residue = tx.Remove(begin, end - begin);
+
+                return tk;
+            }
+            catch
+            {
+                throw new SocialException("Формат данных страницы отличается от ожидаемого.", 0);
+            }
+        }
+        /// <summary>Благодоря parentString разбора html, и crackerString возможно найти подстроку</summary>
+        /// <param name="residue">Остаток строки после удаления найденного</param>
+        /// <param name="key">Начало подстроки</param>
+        /// <param name="lastchar">Окончание подстроки</param>
+        public static string FindInDelete(this string tx, ref string residue, string key, params string[] lastChar)
+        {
+            try
+            {
+                int begin = tx.IndexOf(key);
+                int beginV = begin + key.Length;
+                int end = -1;
+                //Ищем минимальное значение окончания подстроки больше начала подстроки   
+                foreach (string x in lastChar)
+                {
+                    int t = tx.IndexOf(x, beginV);
+                    if ((t < end && t != -1) || end == -1) end = t;
+                }
+                string tk = tx.Substring(beginV, end - beginV);
+                residue = tx.Remove(begin, end - begin);
+
+                return tk;
+            }
+            catch
+            {
+                throw new SocialException("Формат данных страницы отличается от ожидаемого.", 0);
+            }
+        }
+
+        /// <summary>Благодоря parentString разбора html, и crackerString возможно найти подстроку(с конца и Удаляет найденный остаток)</summary>
+        /// <param name="residue">Остаток строки после удаления найденного</param>
+        /// <param name="key">Начало подстроки</param>
+        /// <param name="lastchar">Окончание подстроки</param>
+        public static string FindValueReversInDelete(this string tx, ref string residue, string key, string lastChar)
+        {
+            try
+            {
+                int endVal = tx.IndexOf(key);
+                int begin = tx.LastIndexOf(lastChar, endVal - 1);
+                int r = begin;
+                string tk = tx.Substring(begin + 1, endVal - (begin + 1));
+
+                residue = tx.Remove(r, (endVal + key.Length) - r);
+                return tk;
+            }
+            catch
+            {
+                throw new SocialException("Формат данных страницы отличается от ожидаемого.", 0);
+            }
+        }
+
+        /// <summary>Благодоря parentString разбора html, и crackerString возможно найти вcе подстроки</summary>
+        /// <param name="key">Начало подстроки</param>
+        /// <param name="lastchar">Окончание подстроки</param>
+        public static string[] FindAllValues(this string tx, string key, string lastChar)
+        {
+            List<string> m = new List<string>();
+            while (tx.Contains(key))
+            {
+                m.Add(tx.FindInDelete(ref tx, key, lastChar));
+            }
+            return m.ToArray();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Social
+{
+    public enum FindType
+    {
+        UserInGroup,
+        UserInGeo,
+        UserInUrl,
+        Subscribers,
+        Subscriptions,
+        HashTag,
+        HashTagPost
+    }
+}

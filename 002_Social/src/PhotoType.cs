@@ -1,0 +1,8 @@
+namespace Social
+{
+    public enum PhotoType
+    {
+        Jpeg,
+        Png
+    }
+}

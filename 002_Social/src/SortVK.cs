@@ -1,0 +1,9 @@
+namespace Social
+{
+    public enum SortVK
+    {
+        Kol_vo_users,
+        Popularity,
+        Relevant = 6
+    }
+}

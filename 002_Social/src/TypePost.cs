@@ -1,0 +1,9 @@
+namespace Social
+{
+    public enum TypePost
+    {
+        None,
+        Photo,
+        Video
+    }
+}

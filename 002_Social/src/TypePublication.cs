@@ -1,0 +1,8 @@
+namespace Social
+{
+    public enum TypePublication
+    {
+        Post,
+        Comment
+    }
+}
