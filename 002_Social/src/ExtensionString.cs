@@ -22,6 +22,12 @@ namespace Social
                 throw new SocialException("Формат данных страницы отличается от ожидаемого.", 0);
             }
         }
+        /// <summary>Значение строкового поля JSON: подстрока после key до следующей кавычки</summary>
+        /// <param name="key">Начало подстроки</param>
+        public static string FindValue(this string tx, string key)
+        {
+            return tx.FindValue(key, "\"");
+        }
         /// <param name="key">Начало подстроки</param>
         /// <param name="lastchar">Окончание подстроки</param>
         public static string FindValue(this string tx, string key, params string[] lastchar)

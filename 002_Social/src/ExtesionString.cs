@@ -1,5 +1,5 @@
 /*
- * Extension methods on page text that cut out the value between a marker and the nearest ending
+ * Static methods on page text that cut out the value between a marker and the nearest ending
  * text, searching forward from the first or last marker, or backwards from the marker. Two
  * variants also return, through a ref argument, a copy of the text with that piece removed. Any
  * failure inside a method, such as an ending that is not found, is rethrown as a SocialException
@@ -21,7 +21,7 @@ namespace Social
 
     {
 
-        public static string FindValue(this string tx, String key, string lastchar)
+        public static string FindValue(string tx, String key, string lastchar)
 
         {
 
@@ -53,7 +53,7 @@ namespace Social
         }
 
 
-        public static string FindValue(this string tx, String key, params string[] lastchar)
+        public static string FindValue(string tx, String key, params string[] lastchar)
 
         {
 
@@ -86,7 +86,7 @@ namespace Social
         }
 
 
-        public static string FindValueLast(this string tx, String key, params string[] lastchar)
+        public static string FindValueLast(string tx, String key, params string[] lastchar)
         {
             try
             {
@@ -110,7 +110,7 @@ namespace Social
         }
 
 
-        public static string FindValueRevers(this string tx, String key, string lastChar)
+        public static string FindValueRevers(string tx, String key, string lastChar)
 
         {
 
@@ -141,7 +141,7 @@ namespace Social
         }
 
 
-        public static string FindInDelete(this string tx, ref string residue, String key, string lastChar)
+        public static string FindInDelete(string tx, ref string residue, String key, string lastChar)
         {
 
             try
@@ -175,7 +175,7 @@ namespace Social
         }
 
 
-        public static string FindValueReversInDelete(this string tx, ref string residue, String key, string lastChar)
+        public static string FindValueReversInDelete(string tx, ref string residue, String key, string lastChar)
         {
 
             try

@@ -129,6 +129,12 @@ namespace Social
     {
         public const string FOLDER_COOKIES = "Cookies";
 
+        static SocialUser()
+        {
+            // Кодировка windows-1251 (ResponseGetText) доступна только после регистрации поставщика.
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        }
+
         public ProxyClient proxyXNET;
 
         /// <summary>

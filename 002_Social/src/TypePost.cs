@@ -4,6 +4,7 @@ namespace Social
     {
         None,
         Photo,
-        Video
+        Video,
+        All = None
     }
 }

@@ -1,0 +1,9 @@
+namespace Social
+{
+    /// <summary>
+    /// Географические данные.
+    /// </summary>
+    public class Geodata
+    {
+    }
+}

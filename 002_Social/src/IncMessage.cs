@@ -1,0 +1,9 @@
+namespace Social
+{
+    /// <summary>
+    /// Входящее сообщение.
+    /// </summary>
+    public class IncMessage
+    {
+    }
+}

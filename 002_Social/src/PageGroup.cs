@@ -1,0 +1,9 @@
+namespace Social
+{
+    /// <summary>
+    /// Страница сообщества.
+    /// </summary>
+    public class PageGroup : SocialPage
+    {
+    }
+}

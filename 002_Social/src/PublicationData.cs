@@ -1,0 +1,9 @@
+namespace Social
+{
+    /// <summary>
+    /// Данные публикации.
+    /// </summary>
+    public class PublicationData
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Social
+{
+    /// <summary>
+    /// Ответ на посещение страницы.
+    /// </summary>
+    public class VisitResponse
+    {
+    }
+}
