@@ -28,6 +28,11 @@ namespace Social
         /// </summary>
         private string csrftoken;
 
+        /// <summary>
+        /// Адрес сайта без завершающей "/", из него строятся все адреса запросов.
+        /// </summary>
+        public static string Host { get; set; } = "https://www.instagram.com";
+
          public string Username { get; private set; }
 
         /// <summary>
@@ -39,7 +44,13 @@ namespace Social
         {
             // The inspector is created only once, so repeated calls through GetInfo keep the same
             // instance.
-            if (ResponseInspector == null) ResponseInspector = new ResponseInspectorInst(this);
+            // The same instance also inspects bodies, so checkpoint bodies raise BanException.
+            if (ResponseInspector == null)
+            {
+                var inspector = new ResponseInspectorInst(this);
+                ResponseInspector = inspector;
+                BodyInspector = inspector;
+            }
             if (LoadCookies())
             {
                 await GetInfo();
@@ -47,12 +58,12 @@ namespace Social
             }
             // This GET is what sets the csrftoken cookie and field that the login POST below must
             // send as a header.
-            await BaseGetRequest("https://www.instagram.com/");
+            await BaseGetRequest(Host + "/");
             await Task.Delay(2000);
             string body = $"username={WebUtility.UrlEncode(UserCreateData.Login)}&password={WebUtility.UrlEncode(UserCreateData.Password)}";
             // ignoreError is true so that error responses still come back as text and can be
             // checked for the markers below; redirects are off so the JSON answer itself is read.
-            string tx = await BasePostRequest("https://www.instagram.com/accounts/login/ajax/", Encoding.UTF8.GetBytes(body), "https://www.instagram.com/", false, true);
+            string tx = await BasePostRequest(Host + "/accounts/login/ajax/", Encoding.UTF8.GetBytes(body), Host + "/", false, true);
             // Error codes used here: 7 for a rejected password, 39 for a checkpoint (carrying this
             // user and the full checkpoint address), 0 for too many attempts; the text checks
             // depend on the exact spacing of the response.
@@ -61,7 +72,7 @@ namespace Social
             {
                 // The checkpoint address in the response is site-relative, so the host is put in
                 // front of it.
-                string url_chech = "https://www.instagram.com" + tx.FindValue("checkpoint_url\": \"", "\"");
+                string url_chech = Host + tx.FindValue("checkpoint_url\": \"", "\"");
                 throw new SocialException("Требует подтверждения.", 39, this, url_chech);
             }
             if (tx.Contains("Please wait a few minutes before you try again")) throw new SocialException("Превышено число попыток авторизации, подождите несколько минут.", 0);
@@ -75,7 +86,7 @@ namespace Social
         /// </summary>
         private async Task GetInfo()
         {
-            string tx = await BaseGetRequest("https://www.instagram.com/", null, false);
+            string tx = await BaseGetRequest(Host + "/", null, false);
             string keyName = "\"username\":\"";
             if (!tx.Contains(keyName))
             {
@@ -87,7 +98,7 @@ namespace Social
             // built from the name is then fetched for the full name.
             Username = tx.FindValue(keyName);
             PhotoUrl = tx.FindValue("profile_pic_url\":\"", "\"");
-            UrlPage = $"https://www.instagram.com/{Username}/";
+            UrlPage = $"{Host}/{Username}/";
             Id = tx.FindValue("id\":\"");
             await Task.Delay(1000);
             string tx_inf = await BaseGetRequest(UrlPage);
@@ -113,8 +124,8 @@ namespace Social
         public async Task Comment(InstMediaInfo post, string message)
         {
            string body =  $"comment_text={WebUtility.UrlEncode(message)}";
-            string url = $"https://www.instagram.com/web/comments/{post.ID}/add/";
-           await BasePostRequest(url,Encoding.UTF8.GetBytes(body),$"https://www.instagram.com/p/{post.ShortCode}/");
+            string url = $"{Host}/web/comments/{post.ID}/add/";
+           await BasePostRequest(url,Encoding.UTF8.GetBytes(body),$"{Host}/p/{post.ShortCode}/");
         }
 
 
@@ -155,7 +166,7 @@ namespace Social
             string url_query = string.Empty;
             if (setting.After == null)
             {
-                url_query = $"https://www.instagram.com/explore/tags/{WebUtility.UrlEncode(setting.Tag)}/?__a=1";
+                url_query = $"{Host}/explore/tags/{WebUtility.UrlEncode(setting.Tag)}/?__a=1";
                 tx = await BaseGetRequest(url_query);
                 setting.After = tx.FindValue("end_cursor\":\"");
                 // The first page goes through the simpler parser; an empty result here raises code
@@ -179,7 +190,7 @@ namespace Social
                 // Doubled braces give literal JSON braces: tag "cats" and cursor "X" produce
                 // {"tag_name":"cats","first":9,"after":"X"}, which is then URL-encoded as a whole.
                 string variables = $"{{\"tag_name\":\"{setting.Tag}\",\"first\":9,\"after\":\"{setting.After}\"}}";
-                url_query = "https://www.instagram.com/graphql/query/?query_id=17875800862117404&variables=" +
+                url_query = Host + "/graphql/query/?query_id=17875800862117404&variables=" +
                             WebUtility.UrlEncode(variables);
                 try
                 {
@@ -245,19 +256,19 @@ namespace Social
             // profile page and kept in NumId, so resumed calls skip this step.
             if (setting.After == null)
             {
-                string url = $"https://www.instagram.com/{setting.ID}/";
+                string url = $"{Host}/{setting.ID}/";
                 string tx = await BaseGetRequest(url, null, false);
                 await Task.Delay(1000);
                 setting.NumId = tx.FindValue("profilePage_","\"");
                 // Requests twenty accounts per page; later pages add the after cursor to the same
                 // variables.
-                url_query = $"https://www.instagram.com/graphql/query/?query_id={queryId}&variables={{\"id\":\"{setting.NumId}\",\"first\":20}}";
+                url_query = $"{Host}/graphql/query/?query_id={queryId}&variables={{\"id\":\"{setting.NumId}\",\"first\":20}}";
                 tx_r = await BaseGetRequest(url_query);
             }
             else
             {
                 url_query =
-                $"https://www.instagram.com/graphql/query/?query_id={queryId}&variables={{\"id\":\"{setting.NumId}\",\"first\":20,\"after\":\"{setting.After}\"}}";
+                $"{Host}/graphql/query/?query_id={queryId}&variables={{\"id\":\"{setting.NumId}\",\"first\":20,\"after\":\"{setting.After}\"}}";
                 tx_r = await BaseGetRequest(url_query);
             }
          
@@ -284,7 +295,7 @@ namespace Social
                 // returning 100 ends the search after that page.
                 if (setting.Max <= pageFromJson) break;
                 url_query =
-                $"https://www.instagram.com/graphql/query/?query_id={queryId}&variables={{\"id\":\"{setting.NumId}\",\"first\":20,\"after\":\"{setting.After}\"}}";
+                $"{Host}/graphql/query/?query_id={queryId}&variables={{\"id\":\"{setting.NumId}\",\"first\":20,\"after\":\"{setting.After}\"}}";
 
                 try
                 {
@@ -326,8 +337,8 @@ namespace Social
         {
             // Posts an empty body to the like endpoint with the post page as referer; only a JSON
             // reply whose status is "ok" counts as success, and anything else throws code 0.
-            string url = $"https://www.instagram.com/web/likes/{info.ID}/like/";
-          string  tx = await BasePostRequest(url, new byte[0], $"https://www.instagram.com/p/{info.ShortCode}/");
+            string url = $"{Host}/web/likes/{info.ID}/like/";
+          string  tx = await BasePostRequest(url, new byte[0], $"{Host}/p/{info.ShortCode}/");
             JToken res = JToken.Parse(tx);
             JToken status = res["status"];
             if (status == null) throw new SocialException("Не удалось поставить лайк", 0);
@@ -350,8 +361,8 @@ namespace Social
             // user.ID holds the profile name, as GetPageFromJson fills it, and is used only for
             // the referer; the follow endpoint takes the numeric NumId.
             string un = user.ID;
-            string url = $"https://www.instagram.com/web/friendships/{user.NumId}/follow/";
-            string tx = await BasePostRequest(url, new byte[0], $"https://www.instagram.com/{un}");
+            string url = $"{Host}/web/friendships/{user.NumId}/follow/";
+            string tx = await BasePostRequest(url, new byte[0], $"{Host}/{un}");
             JToken res = JToken.Parse(tx);
             JToken status = res["status"];
             // A missing status and a status other than "ok" both raise the same code 0 exception.
@@ -414,7 +425,7 @@ namespace Social
         {
             // Fetches only the first twelve timeline posts of the numeric NumId in one request;
             // there is no paging.
-            string tx = await BaseGetRequest($"https://www.instagram.com/graphql/query/?query_id=17888483320059182&variables={{\"id\":\"{user.NumId}\",\"first\":12}}");
+            string tx = await BaseGetRequest($"{Host}/graphql/query/?query_id=17888483320059182&variables={{\"id\":\"{user.NumId}\",\"first\":12}}");
             InstMediaInfo[] codes = GetShortCodeContentFromPageUser(tx);
             return codes;
         }
@@ -426,10 +437,10 @@ namespace Social
         /// <returns></returns>
         public async Task Unsubscribe(PageUser user)
         {
-            // Puts user.ID into the unfollow path and posts an empty body; the reply is not
-            // checked.
-            string url = $"https://www.instagram.com/web/friendships/{user.ID}/unfollow/";
-            await BasePostRequest(url, new byte[0], $"https://www.instagram.com/{Username}/folloving");
+            // Puts the numeric user.NumId into the unfollow path, as AddFriend does, and posts an
+            // empty body; the reply is not checked.
+            string url = $"{Host}/web/friendships/{user.NumId}/unfollow/";
+            await BasePostRequest(url, new byte[0], $"{Host}/{Username}/folloving");
         }
 
 
@@ -708,7 +719,7 @@ namespace Social
         /// </summary>
         public string UserNameByID(string id)
         {
-            string url = $"https://www.instagram.com/web/friendships/{id}/follow/";
+            string url = $"{Host}/web/friendships/{id}/follow/";
             HttpResponse res = BaseRequestGetResponse(url, null,false);
             string location = res.Location;
             if (location == null) return null;
@@ -723,7 +734,7 @@ namespace Social
         {
             // Scans the post page for the first "(@" and returns the text up to the next ")", so
             // "(@name)" gives "name"; null when the marker is absent.
-            string tx = await BaseGetRequest($"https://www.instagram.com/p/{shortCode}/");
+            string tx = await BaseGetRequest($"{Host}/p/{shortCode}/");
             string key = "(@";
             if (tx.Contains(key))
             {
