@@ -44,7 +44,8 @@ namespace Social
         {
             // The inspector is created only once, so repeated calls through GetInfo keep the same
             // instance.
-            // The same instance also inspects bodies, so checkpoint bodies raise BanException.
+            // The same instance also inspects bodies, so a checkpoint body raises BanException
+            // before the code 39 check below.
             if (ResponseInspector == null)
             {
                 var inspector = new ResponseInspectorInst(this);
