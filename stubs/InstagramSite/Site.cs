@@ -133,11 +133,11 @@ namespace InstagramSite
                     $"{{\"username\":\"{me.username}\",\"profile_pic_url\":\"{me.profile_pic_url}\",\"id\":\"{me.id}\"}}";
                 Html(response, 200, $"<html><head><title>Site</title></head><body><script>window._sharedData = {{\"config\":{{\"viewer\":{viewer}}}}};</script></body></html>");
             }
-            else if (path.Length == 3 && path[0] == "explore" && path[1] == "tags" && query["__a"] == "1")
+            else if (Is(path, "explore", "tags", "*") && query["__a"] == "1")
                 Json(response, new JObject { ["graphql"] = new JObject { ["hashtag"] = TagMedia(path[2], 0, 9) } });
             else if (Is(path, "graphql", "query"))
                 GraphQuery(query["query_id"], JObject.Parse(query["variables"] ?? "{}"), response);
-            else if (path.Length == 4 && path[0] == "web" && path[1] == "friendships" && path[3] == "follow")
+            else if (Is(path, "web", "friendships", "*", "follow"))
             {
                 Account user = ById(path[2]);
                 if (user == null)
@@ -148,7 +148,7 @@ namespace InstagramSite
                     Html(response, 302, "");
                 }
             }
-            else if (path.Length == 2 && path[0] == "p")
+            else if (Is(path, "p", "*"))
             {
                 Post post = state.posts.Find(p => p.shortcode == path[1]);
                 Account owner = post == null ? null : ById(post.owner);
@@ -218,25 +218,25 @@ namespace InstagramSite
         private void PostAction(string[] path, NameValueCollection form, Account me, HttpListenerResponse response)
         {
             string fail = "{\"status\": \"fail\"}";
-            if (path.Length == 4 && path[0] == "web" && path[1] == "likes" && path[3] == "like")
+            if (Is(path, "web", "likes", "*", "like"))
             {
                 Post post = state.posts.Find(p => p.id == path[2]);
                 if (post != null && !post.likes.Contains(me.id)) post.likes.Add(me.id);
                 Answer(response, 200, "application/json", post == null ? fail : "{\"status\": \"ok\"}");
             }
-            else if (path.Length == 4 && path[0] == "web" && path[1] == "friendships" && path[3] == "follow")
+            else if (Is(path, "web", "friendships", "*", "follow"))
             {
                 Account user = ById(path[2]);
                 if (user != null && !state.follows.Any(f => f.from == me.id && f.to == user.id))
                     state.follows.Add(new Follow { from = me.id, to = user.id });
                 Answer(response, 200, "application/json", user == null ? fail : "{\"result\": \"following\", \"status\": \"ok\"}");
             }
-            else if (path.Length == 4 && path[0] == "web" && path[1] == "friendships" && path[3] == "unfollow")
+            else if (Is(path, "web", "friendships", "*", "unfollow"))
             {
                 state.follows.RemoveAll(f => f.from == me.id && f.to == path[2]);
                 Answer(response, 200, "application/json", "{\"status\": \"ok\"}");
             }
-            else if (path.Length == 4 && path[0] == "web" && path[1] == "comments" && path[3] == "add")
+            else if (Is(path, "web", "comments", "*", "add"))
             {
                 Post post = state.posts.Find(p => p.id == path[2]);
                 if (post == null)
@@ -302,9 +302,10 @@ namespace InstagramSite
             return state.accounts.Find(a => a.id == id);
         }
 
+        /// <summary>The path has the expected segments; "*" stands for any one segment.</summary>
         private static bool Is(string[] path, params string[] expected)
         {
-            return path.SequenceEqual(expected);
+            return path.Length == expected.Length && path.Zip(expected).All(p => p.Second == "*" || p.First == p.Second);
         }
 
         private static string NewToken()
