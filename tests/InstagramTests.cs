@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Text;
 using System.Threading.Tasks;
 using Social;
 using Xunit;
@@ -158,6 +159,9 @@ public class InstagramTests : IDisposable
         var user = await Login("alice");
         Assert.Equal("carol", user.UserNameByID("103"));
         Assert.Equal("carol", await user.UserNameByShortCodePost("p14"));
+        using var plain = new TestListener(c => { });
+        Instagram.Host = plain.Url.TrimEnd('/');
+        Assert.Null(user.UserNameByID("103"));
     }
 
     [Fact]
@@ -168,6 +172,23 @@ public class InstagramTests : IDisposable
         for (int i = 1; i < 5; i++)
             await Assert.ThrowsAsync<SocialException>(() => Login("bob", "wrong"));
         Assert.Equal(0, (await Assert.ThrowsAsync<SocialException>(() => Login("bob"))).ErrorCod);
+    }
+
+    [Fact]
+    public async Task Login_ReplyWithoutSessionFailsWithoutLoggingInAgain()
+    {
+        int logins = 0;
+        using var site = new TestListener(c =>
+        {
+            c.Response.Headers.Add("Set-Cookie", "csrftoken=t; Path=/");
+            // A second login would be refused as a wrong password (code 7).
+            byte[] answer = Encoding.UTF8.GetBytes(c.Request.HttpMethod != "POST" ? "<html></html>" :
+                ++logins == 1 ? "{\"status\": \"ok\"}" : "{\"authenticated\": false}");
+            c.Response.OutputStream.Write(answer, 0, answer.Length);
+        });
+        Instagram.Host = site.Url.TrimEnd('/');
+        Assert.Equal(0, (await Assert.ThrowsAsync<SocialException>(() => Login("eve"))).ErrorCod);
+        Assert.Equal(1, logins);
     }
 
     [Fact]

@@ -38,12 +38,19 @@ public class ParsingAndHelperTests
     }
 
     [Fact]
-    public void ExtensionString_MissingEndingThrowsCodeZero()
+    public void ExtensionString_MissingKeyOrEndingThrowsCodeZero()
     {
         string residue = null;
         Assert.Equal(0, Assert.Throws<SocialException>(() => "id=42".FindValue("id=", ";")).ErrorCod);
         Assert.Equal(0, Assert.Throws<SocialException>(() => "id=42".FindValue("id=", ";", "&")).ErrorCod);
         Assert.Equal(0, Assert.Throws<SocialException>(() => "id=42".FindInDelete(ref residue, "id=", ";")).ErrorCod);
+        // A missing key fails too, even with an ending in the text.
+        Assert.Equal(0, Assert.Throws<SocialException>(() => "abc;d".FindValue("id=", ";")).ErrorCod);
+        Assert.Equal(0, Assert.Throws<SocialException>(() => "abc;d".FindValue("id=", ";", "&")).ErrorCod);
+        Assert.Equal(0, Assert.Throws<SocialException>(() => "abc;d".FindValueLast("id=", ";")).ErrorCod);
+        Assert.Equal(0, Assert.Throws<SocialException>(() => ExtesionString.FindValue("abc;d", "id=", ";")).ErrorCod);
+        Assert.Equal(0, Assert.Throws<SocialException>(() => ExtesionString.FindValue("abc;d", "id=", ";", "&")).ErrorCod);
+        Assert.Equal(0, Assert.Throws<SocialException>(() => ExtesionString.FindValueLast("abc;d", "id=", ";")).ErrorCod);
     }
 
     [Fact]

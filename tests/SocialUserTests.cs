@@ -61,6 +61,12 @@ public class SocialUserTests
         user.LoadCookies();
         Assert.Equal(2, user.GetListCookies().Count);
         Assert.Equal("3", user.GetCookieXNET()["a"]);
+
+        // A reply that marks a cookie deleted removes it.
+        user.SetCookies(new Cookie("sid", "1", "", "127.0.0.1"));
+        using var site = new TestListener(c => c.Response.Headers.Add("Set-Cookie", "sid=deleted; Path=/"));
+        user.RequestXNET(new xNet.HttpRequest(), site.Url);
+        Assert.Null(user.GetCookieValue("sid"));
     }
 
     [Fact]

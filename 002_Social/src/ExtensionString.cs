@@ -11,7 +11,9 @@ namespace Social
         {
             try
             {
-                int begin = tx.IndexOf(key) + key.Length;
+                int begin = tx.IndexOf(key);
+                if (begin == -1) throw new System.FormatException();
+                begin += key.Length;
                 int end = tx.IndexOf(lastchar, begin);
                 string tk = tx.Substring(begin, end - begin);
 
@@ -36,7 +38,9 @@ namespace Social
             {
                 int begin = 0;
                 int end = -1;
-                begin = tx.IndexOf(key) + key.Length;
+                begin = tx.IndexOf(key);
+                if (begin == -1) throw new System.FormatException();
+                begin += key.Length;
                 //Ищем минимальное значение окончания подстроки больше начала подстроки   
                 foreach (string x in lastchar)
                 {
@@ -62,7 +66,9 @@ namespace Social
             {
                 int begin = 0;
                 int end = -1;
-                begin = tx.LastIndexOf(key) + key.Length;
+                begin = tx.LastIndexOf(key);
+                if (begin == -1) throw new System.FormatException();
+                begin += key.Length;
                 //Ищем минимальное значение окончания подстроки больше начала подстроки   
                 foreach (string x in lastchar)
                 {

@@ -29,7 +29,10 @@ namespace Social
 
             {
 
-                int a = tx.IndexOf(key)+key.Length;
+                int a = tx.IndexOf(key);
+                if (a == -1)
+                    throw new FormatException();
+                a += key.Length;
 
                 int s = tx.IndexOf(lastchar, a);
 
@@ -62,7 +65,10 @@ namespace Social
             {
                 int a = 0;
                 int s = -1;
-                a = tx.IndexOf(key) + key.Length;
+                a = tx.IndexOf(key);
+                if (a == -1)
+                    throw new FormatException();
+                a += key.Length;
                 foreach (string t in lastchar)
                 {
                     int p = tx.IndexOf(t, a);
@@ -93,7 +99,10 @@ namespace Social
                 int a = 0;
                 int s = -1;
                 // Same as FindValue, but the value starts after the last occurrence of key.
-                a = tx.LastIndexOf(key) + key.Length;
+                a = tx.LastIndexOf(key);
+                if (a == -1)
+                    throw new FormatException();
+                a += key.Length;
                 foreach (string t in lastchar)
                 {
                     int p = tx.IndexOf(t, a);

@@ -38,7 +38,7 @@ namespace Social
         /// <summary>
         /// With saved cookies the password is never sent: GetInfo checks the session, and if it is
         /// stale GetInfo clears the cookies and calls back here, which then takes the login path
-        /// below.
+        /// below. After the login path no session is an error, not another login.
         /// </summary>
         protected override async Task Authorization()
         {
@@ -77,20 +77,22 @@ namespace Social
                 throw new SocialException("Требует подтверждения.", 39, this, url_chech);
             }
             if (tx.Contains("Please wait a few minutes before you try again")) throw new SocialException("Превышено число попыток авторизации, подождите несколько минут.", 0);
-            await GetInfo();
+            await GetInfo(false);
 
         }
 
         /// <summary>
         /// The session counts as logged in only if the home page contains the "username":" key;
-        /// without it the cookies are dropped and Authorization starts over.
+        /// without it the saved cookies are dropped and Authorization starts over, while right
+        /// after a password login (fromCookies false) it fails with code 0.
         /// </summary>
-        private async Task GetInfo()
+        private async Task GetInfo(bool fromCookies = true)
         {
             string tx = await BaseGetRequest(Host + "/", null, false);
             string keyName = "\"username\":\"";
             if (!tx.Contains(keyName))
             {
+                if (!fromCookies) throw new SocialException("Не удалось авторизоваться.", 0);
                 ClearCookies();
                 await Authorization();
                 return;
@@ -196,10 +198,10 @@ namespace Social
                 try
                 {
                     // A failed request leaves the loop without setting EndFind, so the next call
-                    // retries from the same cursor.
+                    // retries from the same cursor; a checkpoint or ban is passed on.
                     tx = await BaseGetRequest(url_query);
                 }
-                catch (Exception)
+                catch (Exception e) when (!(e is SocialException || e is BanException))
                 {
                     break;
                 }
@@ -301,10 +303,10 @@ namespace Social
                 try
                 {
                     // A failed request ends the search quietly, leaving EndFind unchanged so a
-                    // later call can resume from the saved cursor.
+                    // later call can resume from the saved cursor; a checkpoint or ban is passed on.
                     tx_r = await BaseGetRequest(url_query);
                 }
-                catch
+                catch (Exception e) when (!(e is SocialException || e is BanException))
                 {
                     break;
                 }
@@ -716,14 +718,15 @@ namespace Social
 
         /// <summary>
         /// A GET on the follow address with redirects off answers with a redirect to the profile,
-        /// so the first path segment of Location is the name; null when there is no redirect.
+        /// so the first path segment of Location is the name; null when there is no redirect
+        /// (xNet gives an empty Location then).
         /// </summary>
         public string UserNameByID(string id)
         {
             string url = $"{Host}/web/friendships/{id}/follow/";
             HttpResponse res = BaseRequestGetResponse(url, null,false);
             string location = res.Location;
-            if (location == null) return null;
+            if (string.IsNullOrEmpty(location)) return null;
 
             Uri uri = new Uri(location);
             // Example: a Location ending in "/name/" has Segments "/" and "name/", so the result

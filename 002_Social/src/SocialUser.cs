@@ -505,6 +505,7 @@ namespace Social
             // Отправляем.
             var stream = await request.GetRequestStreamAsync().WithTimeout(request.Timeout);
             stream.Write(buffer, 0, buffer.Length);
+            stream.Close();
             HttpWebResponse response = await request.GetResponseAsync().WithTimeout(request.Timeout) as HttpWebResponse;
 
             // Обновляем куки, если были получены.
@@ -666,9 +667,10 @@ namespace Social
 
                     if (cookie.Value.ToLower() == "deleted")
                     {
-                        var isExist = cookies.Find(a => a.Name == cookie.Value);
+                        var isExist = cookies.Find(a => a.Name == cookie.Key);
                         if(isExist != null)
                             cookies.Remove(isExist);
+                        continue;
                     }
 
                     Cookie co = cookies.Find(a => a.Name == cookie.Key);
@@ -712,12 +714,15 @@ namespace Social
         public void DeleteCookie(string name, bool isContains = false)
         {
             Cookie cok = null;
-            if (!isContains)
-                cok = cookies.Find(a => a.Name == name);
-            else cok = cookies.Find(a => a.Name.Contains(name));
+            lock (lockCookies)
+            {
+                if (!isContains)
+                    cok = cookies.Find(a => a.Name == name);
+                else cok = cookies.Find(a => a.Name.Contains(name));
 
-            if(cok == null) return;
-            cookies.Remove(cok);
+                if(cok == null) return;
+                cookies.Remove(cok);
+            }
         }
 
         /// <summary>
