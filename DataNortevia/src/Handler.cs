@@ -15,8 +15,8 @@ namespace DataNortevia
         {
             // The text is parsed twice, once here for Kod alone and again fully by the chosen
             // case.
-            var array = (int)(JObject.Parse(tx)["Kod"]);
-            switch (array)
+            var kod = (int)JObject.Parse(tx)["Kod"];
+            switch (kod)
             {
                 case 1: return JsonConvert.DeserializeObject<Authorization>(tx);
                 case 2: return JsonConvert.DeserializeObject<License>(tx);
@@ -37,7 +37,7 @@ namespace DataNortevia
                 case 17: return JsonConvert.DeserializeObject<UserAgentResponse>(tx);
                 case 18: return JsonConvert.DeserializeObject<Statistic>(tx);
                 case 19: return JsonConvert.DeserializeObject<StatusRequest>(tx);
-                default: throw new Exception("Не известный тип данных. " + Environment.NewLine + array + Environment.NewLine + tx);
+                default: throw new Exception("Не известный тип данных. " + Environment.NewLine + kod + Environment.NewLine + tx);
             }
         }
 
@@ -46,9 +46,7 @@ namespace DataNortevia
         /// </summary>
         public static string GetJson(Message ms)
         {
-            var ct = JsonConvert.SerializeObject(ms);
-            string ft = ct;
-            return ft;
+            return JsonConvert.SerializeObject(ms);
         }
     }
 }
