@@ -280,7 +280,6 @@ namespace Social
             HttpWebResponse response = await request.GetResponseAsync().WithTimeout(request.Timeout) as HttpWebResponse;
 
             // Обновляем куки, если были получены.
-            var headers = response.Headers["Set-Cookie"];
             SetCookiesCollection(response.Cookies);
 
             return response;
@@ -321,12 +320,12 @@ namespace Social
             {
                 cookies.Clear();
 
-                string path2 = @"Cookies\" + UserCreateData.Login;
+                string path = FOLDER_COOKIES + @"\" + UserCreateData.Login;
                 lock (lockCookies)
                 {
-                    if (File.Exists(path2))
+                    if (File.Exists(path))
                     {
-                        File.Delete(path2);
+                        File.Delete(path);
                     }
                 }
             }
@@ -351,7 +350,7 @@ namespace Social
                     Directory.CreateDirectory(FOLDER_COOKIES);
 
                 XmlSerializer formatter = new XmlSerializer(typeof(List<SoCookies>));
-                using (StreamWriter fs = new StreamWriter(@"Cookies\" + UserCreateData.Login, false, Encoding.UTF8)) // Если файл существует, перезаписываем его.
+                using (StreamWriter fs = new StreamWriter(FOLDER_COOKIES + @"\" + UserCreateData.Login, false, Encoding.UTF8)) // Если файл существует, перезаписываем его.
                 {
                     formatter.Serialize(fs, soCookies);
                 }
@@ -362,10 +361,10 @@ namespace Social
         /// </summary>
         public bool LoadCookies()
         {
-            string path2 = @"Cookies\" + UserCreateData.Login;
+            string path = FOLDER_COOKIES + @"\" + UserCreateData.Login;
 
             //Если файла не существует, загрузка не выполняется
-            if (!File.Exists(path2))
+            if (!File.Exists(path))
                 return false;
 
             try
@@ -374,14 +373,14 @@ namespace Social
                 {
                     XmlSerializer formatter = new XmlSerializer(typeof(List<SoCookies>));
                     List<SoCookies> sCook = null;
-                    using (StreamReader sr = new StreamReader(path2))
+                    using (StreamReader sr = new StreamReader(path))
                     {
                         sCook = formatter.Deserialize(sr) as List<SoCookies>;
                     }
 
                     foreach (SoCookies e in sCook)
                     {
-                        cookies.Add(new Cookie(e.Name, e.Value = e.Value, "", e.Domain));
+                        cookies.Add(new Cookie(e.Name, e.Value, "", e.Domain));
                     }
                 }
             }
@@ -457,8 +456,7 @@ namespace Social
             request.UserAgent = UserCreateData.UserAgent;
             HttpResponse response = request.Get(url);
 
-            CookieDictionary cookProt = response.Cookies;
-            SetCookieXNET(cookProt, response.Address.Host);
+            SetCookieXNET(response.Cookies, response.Address.Host);
 
             if (ResponseInspector != null)
                 ResponseInspector.ResponseInspect(response);
@@ -482,8 +480,7 @@ namespace Social
             request.UserAgent = UserCreateData.UserAgent;
             HttpResponse response = request.Post(url, buffer, contentType);
 
-            CookieDictionary cookProt = response.Cookies;
-            SetCookieXNET(cookProt, response.Address.Host);
+            SetCookieXNET(response.Cookies, response.Address.Host);
 
             if (ResponseInspector != null)
                 ResponseInspector.ResponseInspect(response);
@@ -509,7 +506,6 @@ namespace Social
             HttpWebResponse response = await request.GetResponseAsync().WithTimeout(request.Timeout) as HttpWebResponse;
 
             // Обновляем куки, если были получены.
-            var headers = response.Headers["Set-Cookie"];
             SetCookiesCollection(response.Cookies);
 
             return response;
