@@ -73,8 +73,8 @@ namespace Social
             {
                 // The checkpoint address in the response is site-relative, so the host is put in
                 // front of it.
-                string url_chech = Host + tx.FindValue("checkpoint_url\": \"", "\"");
-                throw new SocialException("Требует подтверждения.", 39, this, url_chech);
+                string urlCheck = Host + tx.FindValue("checkpoint_url\": \"", "\"");
+                throw new SocialException("Требует подтверждения.", 39, this, urlCheck);
             }
             if (tx.Contains("Please wait a few minutes before you try again")) throw new SocialException("Превышено число попыток авторизации, подождите несколько минут.", 0);
             await GetInfo(false);
@@ -109,10 +109,10 @@ namespace Social
             // The full name is JSON-escaped in the page, so escape sequences are turned back into
             // characters before splitting on spaces; "A B C" gives FirstName "A" and LastName "B",
             // a single word leaves LastName unchanged.
-            string[] d_fn = Regex.Unescape(fullName).Split(' ');
+            string[] names = Regex.Unescape(fullName).Split(' ');
 
-            FirstName = d_fn[0];
-            if (d_fn.Length > 1) LastName = d_fn[1];
+            FirstName = names[0];
+            if (names.Length > 1) LastName = names[1];
         }
 
         public override Task<string> Publication(PublicationData data)
@@ -208,7 +208,7 @@ namespace Social
 
                 try
                 {
-                    count = GetUserTagFromJson2<T>(tx, funcAdd, setting.SortPost);
+                    count = GetUserTagFromQueryJson<T>(tx, funcAdd, setting.SortPost);
                     // Example: pages returning 0, 0, 5 leave iteration0 at 0 after the third page,
                     // since any nonzero result resets it.
                     iteration0 = count == 0 ? iteration0 + 1 : 0;
@@ -251,7 +251,7 @@ namespace Social
             string queryId = string.Empty;
             if (setting.FindType == FindType.Subscribers) queryId = id_subscribers;
             else if (setting.FindType == FindType.Subscriptions) queryId = id_subscriptions;
-            int pageFromJson = 0;
+            int lastResult = 0;
             string tx_r;
             string url_query;
 
@@ -284,7 +284,7 @@ namespace Social
                 setting.After = tx_r.FindValue("end_cursor\":\"");
 
                 try
-                { pageFromJson = GetPageFromJson(tx_r, funcAdd); }
+                { lastResult = GetPageFromJson(tx_r, funcAdd); }
                 catch (SocialException se)
                 {
                     if (se.ErrorCod == 41)
@@ -296,7 +296,7 @@ namespace Social
                 }
                 // The callback's last return value is compared with Max: with Max 100, a callback
                 // returning 100 ends the search after that page.
-                if (setting.Max <= pageFromJson) break;
+                if (setting.Max <= lastResult) break;
                 url_query =
                 $"{Host}/graphql/query/?query_id={queryId}&variables={{\"id\":\"{setting.NumId}\",\"first\":20,\"after\":\"{setting.After}\"}}";
 
@@ -363,9 +363,8 @@ namespace Social
         {
             // user.ID holds the profile name, as GetPageFromJson fills it, and is used only for
             // the referer; the follow endpoint takes the numeric NumId.
-            string un = user.ID;
             string url = $"{Host}/web/friendships/{user.NumId}/follow/";
-            string tx = await BasePostRequest(url, new byte[0], $"{Host}/{un}");
+            string tx = await BasePostRequest(url, new byte[0], $"{Host}/{user.ID}");
             JToken res = JToken.Parse(tx);
             JToken status = res["status"];
             // A missing status and a status other than "ok" both raise the same code 0 exception.
@@ -429,8 +428,7 @@ namespace Social
             // Fetches only the first twelve timeline posts of the numeric NumId in one request;
             // there is no paging.
             string tx = await BaseGetRequest($"{Host}/graphql/query/?query_id=17888483320059182&variables={{\"id\":\"{user.NumId}\",\"first\":12}}");
-            InstMediaInfo[] codes = GetShortCodeContentFromPageUser(tx);
-            return codes;
+            return GetShortCodeContentFromPageUser(tx);
         }
 
         /// <summary>
@@ -471,7 +469,7 @@ namespace Social
             JToken hashtag = graphql["hashtag"];
             JArray nodes = (JArray)hashtag["edge_hashtag_to_media"]["edges"];
             if (nodes.Count == 0) throw new SocialException("Нет объектов в поиске",41);
-            int idForReturn = 0;
+            int lastResult = 0;
             foreach (JToken jt in nodes)
             {
                 JToken node = jt["node"];
@@ -501,15 +499,15 @@ namespace Social
                     page.NumId = (string)node["owner"]["id"];
                     if (page is PageUser)
                     {
-                        PageUser xx = page as PageUser;
-                        xx.HashAction = (string)node["shortcode"];
+                        PageUser user = page as PageUser;
+                        user.HashAction = (string)node["shortcode"];
                     }
                 }
-                idForReturn = funcAdd(page);
+                lastResult = funcAdd(page);
             }
             // Returns the last callback result, or 0 if no node passed the filters, which
             // FindUserHashTag counts as an empty page.
-            return idForReturn;
+            return lastResult;
 
         }
 
@@ -520,7 +518,7 @@ namespace Social
         /// <param name="funcAdd"></param>
         /// <param name="sortPost"></param>
         /// <returns></returns>
-        private int GetUserTagFromJson2<T>(string json, Func<T, int> funcAdd, DataInstSortPost sortPost) where T : SocialPage, new()
+        private int GetUserTagFromQueryJson<T>(string json, Func<T, int> funcAdd, DataInstSortPost sortPost) where T : SocialPage, new()
         {
              // Same filtering and page building as GetUserTagFromJson, but for the GraphQL shape
              // data.hashtag.edge_hashtag_to_media.edges.
@@ -528,7 +526,7 @@ namespace Social
 
             JArray jNodes = (JArray)jsonO["data"]["hashtag"]["edge_hashtag_to_media"]["edges"];
             if (jNodes.Count == 0) throw new SocialException("Нет объектов в поиске", 41);
-            int returnId = 0;
+            int lastResult = 0;
             foreach (JToken jt in jNodes)
             {
                 // The video flag is read only when a media type filter is set, so with
@@ -545,7 +543,7 @@ namespace Social
                 T page = new T();
                 if (page is InstMediaInfo)
                 {
-                    (page as InstMediaInfo).ID = (string)jt["node"]["id"];
+                    page.ID = (string)jt["node"]["id"];
                     (page as InstMediaInfo).ShortCode = (string)jt["node"]["shortcode"];
                 }
                 else
@@ -553,13 +551,13 @@ namespace Social
                     page.NumId = (string)jt["node"]["owner"]["id"];
                     if (page is PageUser)
                     {
-                        PageUser xx = page as PageUser;
-                        xx.HashAction = (string)jt["node"]["shortcode"];
+                        PageUser user = page as PageUser;
+                        user.HashAction = (string)jt["node"]["shortcode"];
                     }
                 }
-                returnId = funcAdd(page);
+                lastResult = funcAdd(page);
             }
-            return returnId;
+            return lastResult;
         }
 
         /// <summary>
@@ -575,12 +573,12 @@ namespace Social
             JObject jsonO = JObject.Parse(json);
             string instSubscribers = "edge_followed_by";
             string instSubscriptions = "edge_follow";
-            JToken instagramU = jsonO["data"]["user"];
-            JToken edge_followed_by = instagramU[instSubscribers];
-            if (edge_followed_by == null) edge_followed_by = instagramU[instSubscriptions];
-            JArray edges = (JArray)edge_followed_by["edges"];
+            JToken userNode = jsonO["data"]["user"];
+            JToken followEdge = userNode[instSubscribers];
+            if (followEdge == null) followEdge = userNode[instSubscriptions];
+            JArray edges = (JArray)followEdge["edges"];
 
-            int returnId = 0;
+            int lastResult = 0;
             int count = 0;
             foreach (JToken jt in edges)
             {
@@ -591,13 +589,13 @@ namespace Social
                     user.NumId = (string)jt["node"]["id"];
                     user.ID = (string)jt["node"]["username"];
                     user.FirstName = (string)jt["node"]["full_name"];
-                    returnId = funcAdd(user);
+                    lastResult = funcAdd(user);
                     count++;
                 
             }
             // An empty page throws code 41, which FindSubscribers treats as the end of the list.
             if (count == 0) throw new SocialException("Список поиска пуст", 41);
-            return returnId;
+            return lastResult;
         }
 
 
@@ -692,7 +690,7 @@ namespace Social
         }
         
         /// <summary>
-        /// Базовый метод GET запроса на ответ xNEt
+        /// Базовый метод GET запроса на ответ xNet
         /// </summary>
         /// <param name="url"></param>
         /// <param name="referer"></param>
@@ -742,8 +740,7 @@ namespace Social
             string key = "(@";
             if (tx.Contains(key))
             {
-                string res = tx.FindValue(key,")");
-                return res;
+                return tx.FindValue(key,")");
             }
             return null;
         }
