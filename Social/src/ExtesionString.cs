@@ -29,19 +29,17 @@ namespace Social
 
             {
 
-                int a = tx.IndexOf(key);
-                if (a == -1)
+                int begin = tx.IndexOf(key);
+                if (begin == -1)
                     throw new FormatException();
-                a += key.Length;
+                begin += key.Length;
 
-                int s = tx.IndexOf(lastchar, a);
+                int end = tx.IndexOf(lastchar, begin);
 
-                // If lastchar is not found, s is -1 and the negative length makes Substring throw,
-                // which becomes the format error. Example: "id=42;x" with key "id=" and ";" gives
-                // "42".
-                String t = tx.Substring(a, s-a);
-
-                return t;
+                // If lastchar is not found, end is -1 and the negative length makes Substring
+                // throw, which becomes the format error. Example: "id=42;x" with key "id=" and ";"
+                // gives "42".
+                return tx.Substring(begin, end-begin);
 
             }
 
@@ -63,22 +61,21 @@ namespace Social
             try
 
             {
-                int a = 0;
-                int s = -1;
-                a = tx.IndexOf(key);
-                if (a == -1)
+                int begin = 0;
+                int end = -1;
+                begin = tx.IndexOf(key);
+                if (begin == -1)
                     throw new FormatException();
-                a += key.Length;
-                foreach (string t in lastchar)
+                begin += key.Length;
+                foreach (string ending in lastchar)
                 {
-                    int p = tx.IndexOf(t, a);
-                    // Keeps the nearest ending that was found; s takes any p while it is still -1.
-                    // Example: endings "&" at 4 and "\"" at 3 give s = 3.
-                    if ((p < s && p != -1) || s == -1)
-                        s = p;
+                    int index = tx.IndexOf(ending, begin);
+                    // Keeps the nearest ending that was found; end takes any index while it is
+                    // still -1. Example: endings "&" at 4 and "\"" at 3 give end = 3.
+                    if ((index < end && index != -1) || end == -1)
+                        end = index;
                 }
-                String g = tx.Substring(a, s-a);
-                return g;
+                return tx.Substring(begin, end-begin);
             }
 
             catch
@@ -96,21 +93,20 @@ namespace Social
         {
             try
             {
-                int a = 0;
-                int s = -1;
+                int begin = 0;
+                int end = -1;
                 // Same as FindValue, but the value starts after the last occurrence of key.
-                a = tx.LastIndexOf(key);
-                if (a == -1)
+                begin = tx.LastIndexOf(key);
+                if (begin == -1)
                     throw new FormatException();
-                a += key.Length;
-                foreach (string t in lastchar)
+                begin += key.Length;
+                foreach (string ending in lastchar)
                 {
-                    int p = tx.IndexOf(t, a);
-                    if ((p < s && p != -1) || s == -1)
-                        s = p;
+                    int index = tx.IndexOf(ending, begin);
+                    if ((index < end && index != -1) || end == -1)
+                        end = index;
                 }
-                String g = tx.Substring(a, s - a);
-                return g;
+                return tx.Substring(begin, end - begin);
             }
             catch
             {
@@ -127,15 +123,13 @@ namespace Social
 
             {
 
-                int a = tx.IndexOf(key);
+                int end = tx.IndexOf(key);
 
-                int s = tx.LastIndexOf(lastChar, a-1);
+                int begin = tx.LastIndexOf(lastChar, end-1);
 
-                // If lastChar is absent, s is -1 and everything before key is returned. Example:
-                // "a,bc:" with key ":" and "," gives a = 4, s = 1, "bc".
-                String t = tx.Substring(s + 1, a - s-1);
-
-                return t;
+                // If lastChar is absent, begin is -1 and everything before key is returned.
+                // Example: "a,bc:" with key ":" and "," gives end = 4, begin = 1, "bc".
+                return tx.Substring(begin + 1, end - begin-1);
 
             }
 
@@ -157,19 +151,19 @@ namespace Social
 
             {
 
-                int a = tx.IndexOf(key);
+                int begin = tx.IndexOf(key);
 
-                int s = a + key.Length;
+                int beginValue = begin + key.Length;
 
-                int t = tx.IndexOf(lastChar, s);
+                int end = tx.IndexOf(lastChar, beginValue);
 
-                String p = tx.Substring(s, t - s);
+                String value = tx.Substring(beginValue, end - beginValue);
 
                 // The removed range covers the key and the value but not the ending. Example:
                 // "x<b>5</b>y" with key "<b>" and ending "</" gives "5" and residue "x</b>y".
-                residue = tx.Remove(a, t-a);
+                residue = tx.Remove(begin, end-begin);
 
-                return p;
+                return value;
 
             }
 
@@ -191,19 +185,17 @@ namespace Social
 
             {
 
-                int a = tx.IndexOf(key);
+                int end = tx.IndexOf(key);
 
-                int s = tx.LastIndexOf(lastChar, a-1);
+                int begin = tx.LastIndexOf(lastChar, end-1);
 
-                int t = s;
-
-                String p = tx.Substring(s + 1, a - s-1);
+                String value = tx.Substring(begin + 1, end - begin-1);
 
                 // Removes from lastChar through the end of key. Example: "a,bc:d" with key ":" and
                 // "," gives "bc" and residue "ad".
-                residue = tx.Remove(t, a + key.Length-t);
+                residue = tx.Remove(begin, end + key.Length-begin);
 
-                return p;
+                return value;
 
             }
 
