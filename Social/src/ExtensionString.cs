@@ -15,9 +15,7 @@ namespace Social
                 if (begin == -1) throw new System.FormatException();
                 begin += key.Length;
                 int end = tx.IndexOf(lastchar, begin);
-                string tk = tx.Substring(begin, end - begin);
-
-                return tk;
+                return tx.Substring(begin, end - begin);
             }
             catch
             {
@@ -47,9 +45,7 @@ namespace Social
                     int t = tx.IndexOf(x, begin);
                     if ((t < end && t != -1) || end == -1) end = t;
                 }
-                string tk = tx.Substring(begin, end - begin);
-
-                return tk;
+                return tx.Substring(begin, end - begin);
             }
             catch
             {
@@ -75,9 +71,7 @@ namespace Social
                     int t = tx.IndexOf(x, begin);
                     if ((t < end && t != -1) || end == -1) end = t;
                 }
-                string tk = tx.Substring(begin, end - begin);
-
-                return tk;
+                return tx.Substring(begin, end - begin);
             }
             catch
             {
@@ -91,11 +85,9 @@ namespace Social
         {
             try
             {
-                int begin = tx.IndexOf(key);
-                int end = tx.LastIndexOf(lastChar, begin - 1);
-                string tk = tx.Substring(end + 1, begin - (end + 1));
-
-                return tk;
+                int endVal = tx.IndexOf(key);
+                int begin = tx.LastIndexOf(lastChar, endVal - 1);
+                return tx.Substring(begin + 1, endVal - (begin + 1));
             }
             catch
             {
@@ -162,10 +154,9 @@ namespace Social
             {
                 int endVal = tx.IndexOf(key);
                 int begin = tx.LastIndexOf(lastChar, endVal - 1);
-                int r = begin;
                 string tk = tx.Substring(begin + 1, endVal - (begin + 1));
 
-                residue = tx.Remove(r, (endVal + key.Length) - r);
+                residue = tx.Remove(begin, (endVal + key.Length) - begin);
                 return tk;
             }
             catch
