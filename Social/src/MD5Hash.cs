@@ -13,18 +13,14 @@ namespace Social
         {
             using (MD5 md5Hash = MD5.Create())
             {
-                string hash = GetMd5Hash(md5Hash, input);
-
-                return hash;
+                return GetMd5Hash(md5Hash, input);
             }
         }
         public static string HashNoKey(string input)
         {
             using (MD5 md5Hash = MD5.Create())
             {
-                string hash = GetMd5Hash(md5Hash, input);
-
-                return hash;
+                return GetMd5Hash(md5Hash, input);
             }
         }
         public static bool Verifu(string input, string hash)

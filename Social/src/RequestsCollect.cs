@@ -23,9 +23,7 @@ namespace Social
 			{
 				// The first match wins, so a later duplicate is never returned; null when nothing
 				// matches.
-				var find = conteiners.Where(a => a.Host == host && a.Key == key).FirstOrDefault();
-
-				return find;
+				return conteiners.Where(a => a.Host == host && a.Key == key).FirstOrDefault();
 			}
 		}
 	}

@@ -7,8 +7,7 @@ namespace Social
         private static readonly object lockRand = new object(); 
         public static int Timestamp()
         {
-            var timestamp = (int)(DateTime.UtcNow.Subtract(new DateTime(1970, 1, 1))).TotalSeconds;
-            return timestamp;
+            return (int)DateTime.UtcNow.Subtract(DateTime.UnixEpoch).TotalSeconds;
         }
         public static string RemoveTag(string val)
         {
@@ -25,8 +24,7 @@ namespace Social
             lock (lockRand)
             {
                 if (random == null) random = new Random();
-                int r = random.Next(min, max);
-                return r;
+                return random.Next(min, max);
             }
         }
     }
