@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 using Social;
 using Xunit;
 
-/// <summary>Instagram's jobs against the stand-in site, started in-process with a fresh state for each test.</summary>
+/// <summary>Instagram's calls against the stand-in site, started in-process with a fresh state for each test.</summary>
 public class InstagramTests : IDisposable
 {
     /// <summary>Runs Authorization as Create does after its licence check.</summary>
